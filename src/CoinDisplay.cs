@@ -69,7 +69,7 @@ public class CoinDisplay : MonoBehaviour
             float progress = timer / duration;
 
             // Lerps from the already moved score, so it speeds up. Example: 500 to 600 reads 500,
-            // 501, 503... and reaches 600 on the last step.
+            // 501, 503... and stops short of 600; the final write below shows the target.
             score = (int)Mathf.Lerp(score, TargetScore, progress);
             gameObject.GetComponent<TextMesh>().text = score.ToString();
             yield return null;
@@ -77,6 +77,6 @@ public class CoinDisplay : MonoBehaviour
         // A one-second pause follows before the final text is written.
         yield return new WaitForSeconds(duration);
         // Display finished target score number..
-        gameObject.GetComponent<TextMesh>().text = score.ToString();
+        gameObject.GetComponent<TextMesh>().text = TargetScore.ToString();
     }
 }
