@@ -355,9 +355,10 @@ namespace UnityEngine
             Input.wasHeld = Input.held;
         }
 
+        // Steps frames of 0.02 s for about that many seconds.
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds; t += 0.02f)
+            for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
                 Step();
         }
 
