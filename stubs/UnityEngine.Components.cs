@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's built-in components, input, camera and physics: plain, written from
 // what the game's scripts call. Nothing is drawn or heard; renderers and sounds only keep their state.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
