@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components, input, camera and physics: plain, written from
 // what the game's scripts call. Nothing is drawn or heard; renderers and sounds only keep their state.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -53,9 +54,9 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                     if (c is Collider k && k.enabled && go.activeInHierarchy && (k is BoxCollider || !only3D))
                     {
-                        Vector3 p = go.transform.position, s = go.transform.localScale;
+                        Vector3 p = go.transform.position, half = Half(k);
                         float distance = p.z - ray.origin.z;
-                        if (Math.Abs(ray.origin.x - p.x) <= Math.Abs(k.size.x * s.x) / 2 && Math.Abs(ray.origin.y - p.y) <= Math.Abs(k.size.y * s.y) / 2
+                        if (Math.Abs(ray.origin.x - p.x) <= half.x && Math.Abs(ray.origin.y - p.y) <= half.y
                             && distance >= 0 && (best == null ? distance <= bestDistance : distance < bestDistance))
                         {
                             best = k;
@@ -63,6 +64,47 @@ namespace UnityEngine
                         }
                     }
             return best;
+        }
+
+        // Half the box of a collider, in x and y: its size times the object's scale.
+        static Vector3 Half(Collider k) => new Vector3(Math.Abs(k.size.x * k.transform.localScale.x) / 2, Math.Abs(k.size.y * k.transform.localScale.y) / 2);
+
+        internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // One frame of plain physics (BoxCollider only, as 3D physics): a Rigidbody that uses gravity
+        // falls; when two boxes begin to overlap and one of the two has a Rigidbody, each gets
+        // OnTriggerEnter with the other's collider. Nothing is pushed apart.
+        internal static void Step(float deltaTime)
+        {
+            var boxes = new List<(BoxCollider k, Vector3 p, Vector3 half, bool body)>();
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go.activeInHierarchy)
+                {
+                    Rigidbody r = go.GetComponent<Rigidbody>();
+                    if (r != null && r.useGravity)
+                    {
+                        r.velocity.y -= 9.81f * deltaTime;
+                        go.transform.position += r.velocity * deltaTime;
+                    }
+                    foreach (Component c in go.components)
+                        if (c is BoxCollider k && k.enabled)
+                            boxes.Add((k, go.transform.position, Half(k), r != null));
+                }
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < boxes.Count; i++)
+                for (int j = i + 1; j < boxes.Count; j++)
+                {
+                    var (a, b) = (boxes[i], boxes[j]);
+                    if ((a.body || b.body) && Math.Abs(a.p.x - b.p.x) <= a.half.x + b.half.x && Math.Abs(a.p.y - b.p.y) <= a.half.y + b.half.y)
+                    {
+                        now.Add((a.k, b.k));
+                        if (!touching.Contains((a.k, b.k)))
+                            foreach (var (to, other) in new[] { (a.k, b.k), (b.k, a.k) })
+                                if (to && other)
+                                    to.gameObject.Deliver("OnTriggerEnter", new object[] { other });
+                    }
+                }
+            touching = now;
         }
     }
 
@@ -77,6 +119,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool useGravity;
+        internal Vector3 velocity;
     }
 
     public class Sprite : Object { }

@@ -318,7 +318,7 @@ namespace UnityEngine
         static int frame;
         static GameObject pressed;
 
-        // One frame: Start, the mouse messages, Update, coroutines, tweens, then timed destroys.
+        // One frame: Start, the mouse messages, Update, coroutines, tweens, physics, then timed destroys.
         public static void Step(float deltaTime = 0.02f)
         {
             frame++;
@@ -346,6 +346,7 @@ namespace UnityEngine
                     Resume(r);
                 }
             DG.Tweening.Tween.StepAll(deltaTime);
+            Physics.Step(deltaTime);
             foreach (var (go, at) in timed.ToArray())
                 if (Time.now >= at)
                 {
@@ -392,6 +393,7 @@ namespace UnityEngine
             Input.mousePosition = Input.acceleration = Vector3.zero;
             Input.held = Input.wasHeld = false;
             pressed = null;
+            Physics.touching.Clear();
             Time.now = 0;
             SceneManagement.SceneManager.LoadScene("");
         }

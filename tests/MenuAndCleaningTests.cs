@@ -203,10 +203,14 @@ public class MenuAndCleaningTests : SceneTest
         Assert.Equal("2Selection", ActiveScene);
     }
 
-    static void Fall(SoapTrigerGround ground, int pieces)
+    // A soap slice in the knife's row: masked, with a Rigidbody that does not yet use gravity.
+    static GameObject Slice(float x, Transform layer = null)
     {
-        for (int i = 0; i < pieces; i++)
-            ground.gameObject.SendMessage("OnTriggerEnter", Add<BoxCollider>("Piece"));
+        GameObject slice = Obj("Slice", x, -3.15f, 0, layer);
+        slice.AddComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+        slice.AddComponent<Rigidbody>();
+        slice.AddComponent<BoxCollider>().size = V(0.03f, 0.5f);
+        return slice;
     }
 
     [Fact]
@@ -218,12 +222,19 @@ public class MenuAndCleaningTests : SceneTest
         screen.CoinPreFab = CoinPrefab();
         var frame = Add<tk2dButton>("CuttingFrame", 8, 0).transform;
         GameObject soap = Add<SpriteRenderer>("Soap").gameObject;
-        Obj("Layer1", 0, 0, 0, soap.transform).SetActive(false);
-        Obj("Layer2", 0, 0, 0, soap.transform).SetActive(false);
+        foreach (string layerName in new[] { "Layer1", "Layer2" })
+        {
+            GameObject layer = Obj(layerName, 0, 0, 0, soap.transform);
+            layer.SetActive(false);
+            for (int i = 0; i < 214; i++)
+                Slice(0.5f + i * 0.04f, layer.transform).tag = "SoapLayer";
+        }
+        GameObject stray = Slice(9.8f);
         var knife = Add<ColliderTrigger>("Knife", 10, -3.15f);
+        knife.gameObject.AddComponent<BoxCollider>().size = V(0.5f, 1);
         Add<AudioSource>("SoapCutt").clip = Clip("cut");
-        AudioSource fall = Add<AudioSource>("SoapCuttFall");
-        var ground = Add<SoapTrigerGround>("Ground");
+        Add<AudioSource>("SoapCuttFall");
+        Add<SoapTrigerGround>("Ground", 0, -6).gameObject.AddComponent<BoxCollider>().size = V(30, 1);
         Host.Run(1.1f);
         Assert.Equal(V(-0.55f, -0.75f), frame.localPosition);
 
@@ -239,34 +250,30 @@ public class MenuAndCleaningTests : SceneTest
         Host.Run(2);
         Assert.Equal(V(10.55f, -0.75f), frame.localPosition);
         Assert.Equal(V(0, -3.15f), knife.transform.localPosition);
-
-        GameObject slice = Obj("Slice");
-        slice.tag = "SoapLayer";
-        slice.AddComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
-        slice.AddComponent<Rigidbody>();
-        knife.gameObject.SendMessage("OnTriggerEnter", slice.AddComponent<BoxCollider>());
+        GameObject slice = GameObject.Find("Slice");
         Assert.Equal(SpriteMaskInteraction.None, slice.GetComponent<SpriteRenderer>().maskInteraction);
         Assert.True(slice.GetComponent<Rigidbody>().useGravity);
+        Assert.True(slice.transform.position.y < -3.15f);
         Assert.True(At("SoapCutt").GetComponent<AudioSource>().isPlaying);
 
-        Fall(ground, 209);
-        Assert.Null(GameObject.Find("Piece"));
-        Assert.True(fall.isPlaying);
-        Assert.False(frame.GetComponent<tk2dButton>().enabled);
-        Fall(ground, 1);
+        Host.Run(4);
+        Assert.Equal(0, soap.transform.GetChild(0).childCount);
+        Assert.True(At("SoapCuttFall").GetComponent<AudioSource>().isPlaying);
         Assert.True(frame.GetComponent<tk2dButton>().enabled);
-        Host.Run(3.1f);
         Assert.Equal(V(10, -3.15f), knife.transform.localPosition);
         Assert.Equal(V(-0.55f, -0.75f), frame.localPosition);
+        Assert.Equal(SpriteMaskInteraction.VisibleInsideMask, stray.GetComponent<SpriteRenderer>().maskInteraction);
+        Assert.False(stray.GetComponent<Rigidbody>().useGravity);
+        Assert.Equal(V(9.8f, -3.15f), stray.transform.position);
 
         screen.gameObject.SendMessage("SoapCutterRelese");
         Host.Run(1.1f);
         Assert.True(soap.transform.GetChild(1).gameObject.activeSelf);
-        Fall(ground, 209);
         Assert.Equal(0, Coins);
-        Fall(ground, 5);
+        Host.Run(6);
+        Assert.Equal(0, soap.transform.GetChild(1).childCount);
         Assert.Equal(100, Coins);
-        Host.Run(1.1f);
         Assert.Equal(-1, At("Back").localPosition.y);
+        Assert.Equal(428, Log.Split("Soap Cutting.").Length - 1);
     }
 }
