@@ -77,7 +77,7 @@ namespace UnityEngine
         internal static void Step(float deltaTime)
         {
             var boxes = new List<(BoxCollider k, Vector3 p, Vector3 half, bool body)>();
-            foreach (GameObject go in GameObject.all.ToArray())
+            foreach (GameObject go in GameObject.all)
                 if (go.activeInHierarchy)
                 {
                     Rigidbody r = go.GetComponent<Rigidbody>();
