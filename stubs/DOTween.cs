@@ -69,22 +69,26 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tween To(Transform t, float duration, Func<Vector3> get, Action<Vector3> set, Func<Vector3, Vector3> end)
-            => new Tween(t, duration, () => { Vector3 a = get(), b = end(a); return p => set(Vector3.Lerp(a, b, p)); });
+        // pick keeps the axes a shortcut tweens from the lerped value and the rest as they are now,
+        // so an X tween and a Y tween on one transform run side by side.
+        static readonly Func<Vector3, Vector3, Vector3> All = (c, v) => v, X = (c, v) => new Vector3(v.x, c.y, c.z), Y = (c, v) => new Vector3(c.x, v.y, c.z);
 
-        static Tween Move(Transform t, float duration, Func<Vector3, Vector3> end) => To(t, duration, () => t.position, v => t.position = v, end);
-        static Tween LocalMove(Transform t, float duration, Func<Vector3, Vector3> end) => To(t, duration, () => t.localPosition, v => t.localPosition = v, end);
-        static Tween Scale(Transform t, float duration, Func<Vector3, Vector3> end) => To(t, duration, () => t.localScale, v => t.localScale = v, end);
+        static Tween To(Transform t, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end, Func<Vector3, Vector3, Vector3> pick)
+            => new Tween(t, duration, () => { Vector3 a = get(); return p => set(pick(get(), Vector3.Lerp(a, end, p))); });
 
-        public static Tween DOMove(this Transform t, Vector3 endValue, float duration) => Move(t, duration, a => endValue);
-        public static Tween DOMoveX(this Transform t, float endValue, float duration) => Move(t, duration, a => new Vector3(endValue, a.y, a.z));
-        public static Tween DOLocalMove(this Transform t, Vector3 endValue, float duration) => LocalMove(t, duration, a => endValue);
-        public static Tween DOLocalMoveX(this Transform t, float endValue, float duration) => LocalMove(t, duration, a => new Vector3(endValue, a.y, a.z));
-        public static Tween DOLocalMoveY(this Transform t, float endValue, float duration) => LocalMove(t, duration, a => new Vector3(a.x, endValue, a.z));
-        public static Tween DOScale(this Transform t, Vector3 endValue, float duration) => Scale(t, duration, a => endValue);
-        public static Tween DOScale(this Transform t, float endValue, float duration) => Scale(t, duration, a => new Vector3(endValue, endValue, endValue));
-        public static Tween DOScaleX(this Transform t, float endValue, float duration) => Scale(t, duration, a => new Vector3(endValue, a.y, a.z));
-        public static Tween DOScaleY(this Transform t, float endValue, float duration) => Scale(t, duration, a => new Vector3(a.x, endValue, a.z));
+        static Tween Move(Transform t, float duration, Vector3 end, Func<Vector3, Vector3, Vector3> pick) => To(t, duration, () => t.position, v => t.position = v, end, pick);
+        static Tween LocalMove(Transform t, float duration, Vector3 end, Func<Vector3, Vector3, Vector3> pick) => To(t, duration, () => t.localPosition, v => t.localPosition = v, end, pick);
+        static Tween Scale(Transform t, float duration, Vector3 end, Func<Vector3, Vector3, Vector3> pick) => To(t, duration, () => t.localScale, v => t.localScale = v, end, pick);
+
+        public static Tween DOMove(this Transform t, Vector3 endValue, float duration) => Move(t, duration, endValue, All);
+        public static Tween DOMoveX(this Transform t, float endValue, float duration) => Move(t, duration, new Vector3(endValue, 0), X);
+        public static Tween DOLocalMove(this Transform t, Vector3 endValue, float duration) => LocalMove(t, duration, endValue, All);
+        public static Tween DOLocalMoveX(this Transform t, float endValue, float duration) => LocalMove(t, duration, new Vector3(endValue, 0), X);
+        public static Tween DOLocalMoveY(this Transform t, float endValue, float duration) => LocalMove(t, duration, new Vector3(0, endValue), Y);
+        public static Tween DOScale(this Transform t, Vector3 endValue, float duration) => Scale(t, duration, endValue, All);
+        public static Tween DOScale(this Transform t, float endValue, float duration) => Scale(t, duration, new Vector3(endValue, endValue, endValue), All);
+        public static Tween DOScaleX(this Transform t, float endValue, float duration) => Scale(t, duration, new Vector3(endValue, 0), X);
+        public static Tween DOScaleY(this Transform t, float endValue, float duration) => Scale(t, duration, new Vector3(0, endValue), Y);
 
         // Hops numJumps times, jumpPower high, and lands on endValue.
         public static Tween DOLocalJump(this Transform t, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
