@@ -82,8 +82,8 @@ public class CoinBuyer : MonoBehaviour
     public void BuyingItemClick()
     {
       
-        // The TotalCoins field must be fresh; it is refreshed by GetCoin and DecreaseInAmount, not
-        // by IncreaseCoin.
+        // The TotalCoins field must be fresh; it is refreshed by GetCoin, IncreaseCoin and
+        // DecreaseInAmount.
         if(CoinSystem.TotalCoins>= BuyingAmount)
         {
             CoinSystem.DecreaseInAmount(BuyingAmount,itemName);

@@ -40,6 +40,7 @@ public class CoinSystem
         SetAdditionalCoin(addValue);
 
         PlayerPrefs.SetInt("TotalCoin", PlayerPrefs.GetInt("TotalCoin")+ addValue);
+        TotalCoins = PlayerPrefs.GetInt("TotalCoin");
 
         if (isLog)
             Debug.Log("Total coin "+ OldCoins + " : Add Value " + addValue);

@@ -14,7 +14,7 @@ public class LookDoTween : MonoBehaviour
     {
 
         // Resets rotation on every path step.
-        this.transform.localRotation = Quaternion.Euler(Vector3.up);
+        this.transform.localRotation = Quaternion.identity;
         Debug.Log("Look Roation");
     }
 }

@@ -78,10 +78,15 @@ public class ODDPressing : MonoBehaviour
     public void Pressing()
     {
        
+            GameObject.Find("Hand1").transform.DOPause();
+            GameObject.Find("Hand2").transform.DOPause();
             GameObject.Find("Hand1").transform.DOScale(0.8f, 3).SetEase(Ease.Linear);
             GameObject.Find("Hand2").transform.DOScale(0.8f, 3).SetEase(Ease.Linear);
+            GameObject.Find("MBMix2").transform.DOPause();
             GameObject.Find("MBMix2").transform.DOScaleY(1, 3).SetEase(Ease.Linear);
+            GameObject.Find("MBMix1").transform.DOPause();
             GameObject.Find("MBMix1").transform.DOScaleX(1, 3).SetEase(Ease.Linear);
+            GameObject.Find("Needle").transform.DOPause();
             GameObject.Find("Needle").transform.DOLocalRotateQuaternion(Quaternion.Euler(0, 0, -90), 3).SetEase(Ease.Linear).OnComplete(ChangeImage);
         
     }
@@ -144,8 +149,8 @@ public class ODDPressing : MonoBehaviour
         GameObject.Find("Back").transform.DOLocalMoveY(-0.7f, 1).SetEase(Ease.Linear);
         GameObject.Find("Replay").transform.DOLocalMoveY(-0.7f, 1).SetEase(Ease.Linear);
         GameObject.Find("MBMix1").transform.DOPause();
-        GameObject.Find("MBMix1").transform.DOScaleY(1.3f, 0.5f).SetEase(Ease.Linear);
         GameObject.Find("MBMix1").transform.DOPause();
+        GameObject.Find("MBMix1").transform.DOScaleY(1.3f, 0.5f).SetEase(Ease.Linear);
         GameObject.Find("MBMix1").transform.DOScaleX(0.7f, 0.5f).SetEase(Ease.Linear);
         if(!showAds)
         {
@@ -164,6 +169,7 @@ public class ODDPressing : MonoBehaviour
         GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().sprite = Frist[GameManager.Instance.ItemColorSelect - 1];
         GameObject.Find("Hand").transform.DOLocalMove(new Vector3(0, 0, 0), 1).OnComplete(ChangeLayer);
         GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().sortingOrder = 19;
+        GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().enabled = true;
        numPress = 0;
 
     }

@@ -58,16 +58,16 @@ public class CoinAndToolTests : SceneTest
     }
 
     [Fact]
-    public void ShopGoesByTheCachedTotalThatAnAwardLeavesAsItWas()
+    public void ShopBuysWithCoinsJustAwarded()
     {
         Shop();
         var (hat, hatUI) = Buyer("Hat");
         Host.Step();
         CoinSystem.IncreaseCoin(100);
         hat.BuyingItemClick();
-        Assert.Equal(100, Coins);
-        Assert.True(hatUI.activeSelf);
-        Assert.True(GameObject.Find("GoldDailouge(Clone)"));
+        Assert.Equal(50, Coins);
+        Assert.False(hatUI.activeSelf);
+        Assert.False(GameObject.Find("GoldDailouge(Clone)"));
     }
 
     [Fact]
@@ -163,10 +163,10 @@ public class CoinAndToolTests : SceneTest
         walker.AddComponent<LookDoTween>();
         walker.transform.localRotation = Quaternion.Euler(0, 0, 45);
         Host.Step();
-        Assert.Equal(Quaternion.Euler(Vector3.up), walker.transform.localRotation);
-        walker.transform.localRotation = Quaternion.identity;
+        Assert.Equal(Quaternion.identity, walker.transform.localRotation);
+        walker.transform.localRotation = Quaternion.Euler(0, 30, 0);
         Host.Step();
-        Assert.Equal(Quaternion.Euler(Vector3.up), walker.transform.localRotation);
+        Assert.Equal(Quaternion.identity, walker.transform.localRotation);
         Host.Run(1);
         Assert.Equal(V(1, 1), walker.transform.position);
     }

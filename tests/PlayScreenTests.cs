@@ -245,9 +245,11 @@ public class PlayScreenTests : SceneTest
         Host.Run(1.1f);
         Assert.Equal(-0.7f, At("Back").localPosition.y);
         Assert.Equal(V(0, -7), hand.localPosition);
+        Assert.False(mix2.enabled);
 
         screen.gameObject.SendMessage("ResetItems");
         Assert.Same(screen.Frist[1], mix1.sprite);
+        Assert.True(mix2.enabled);
         screen.Pressing();
         Host.Run(3.1f);
         Assert.Same(screen.Second[1], mix1.sprite);
