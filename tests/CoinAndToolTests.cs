@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using Xunit;
 
-// Jobs 9 to 15: coin shop, coin award, freehand line, tilt, animation relay, back to menu, path look.
+// Coin shop, coin award, freehand line, tilt, animation relay, back to menu, path look.
 public class CoinAndToolTests : SceneTest
 {
     static void Shop()

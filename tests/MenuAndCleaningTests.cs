@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 4: title, activity menu, picture cleaning, soap cutting.
+// Title, activity menu, picture cleaning, soap cutting.
 public class MenuAndCleaningTests : SceneTest
 {
     ODD2Screen1 Title()

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5 to 8: bubbles, mowing, clay, slime press.
+// Bubbles, mowing, clay, slime press.
 public class PlayScreenTests : SceneTest
 {
     ODD2Screen5 Bubbles()
