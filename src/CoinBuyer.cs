@@ -93,7 +93,7 @@ public class CoinBuyer : MonoBehaviour
         {
             // Not enough coins: a dialog prefab is loaded from Resources and left for the player
             // to close.
-            GameObject Go = Instantiate(Resources.Load("GoldDailouge") as GameObject);
+            Instantiate(Resources.Load("GoldDailouge") as GameObject);
             if (isLog)
                 Debug.Log("You have less coin " + (CoinSystem.TotalCoins - BuyingAmount).ToString());
 

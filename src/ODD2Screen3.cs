@@ -87,22 +87,19 @@ public class ODD2Screen3 : MonoBehaviour
 
     public void PanelBarInOut()
     {
-        bool Out = true;
-        bool Inn = barOnOff;
-
         // Toggles the bar: closed state rewinds and plays "Bar2", open state plays "Bar1".
-        if (Inn == false)    
+        if (barOnOff == false)    
         {
             PanelBtn.GetComponent<Image>().sprite = PaneBarBtnImage[0];
-            GameObject.Find("Bar").GetComponent<DG.Tweening.DOTweenAnimation>().DORewind();
-            GameObject.Find("Bar").GetComponent<DG.Tweening.DOTweenAnimation>().DOPlayById("Bar2");
+            GameObject.Find("Bar").GetComponent<DOTweenAnimation>().DORewind();
+            GameObject.Find("Bar").GetComponent<DOTweenAnimation>().DOPlayById("Bar2");
             barOnOff = true;
             Debug.Log("In");
         }
-        else if (Inn == Out)
+        else if (barOnOff == true)
         {
             PanelBtn.GetComponent<Image>().sprite = PaneBarBtnImage[1];
-            GameObject.Find("Bar").GetComponent<DG.Tweening.DOTweenAnimation>().DOPlayById("Bar1");
+            GameObject.Find("Bar").GetComponent<DOTweenAnimation>().DOPlayById("Bar1");
             barOnOff = false;
             Debug.Log("out");
         }
@@ -112,7 +109,7 @@ public class ODD2Screen3 : MonoBehaviour
 
     void ActiveBarturnOff()
     {
-        GameObject.Find("Bar").GetComponent<DG.Tweening.DOTweenAnimation>().DOPlayById("Bar1");
+        GameObject.Find("Bar").GetComponent<DOTweenAnimation>().DOPlayById("Bar1");
         PanelBtn.SetActive(false);
     }
 

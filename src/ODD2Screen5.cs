@@ -57,7 +57,7 @@ public class ODD2Screen5 : MonoBehaviour
 
                     hit.transform.GetComponent<SpriteRenderer>().DOFade(0, 1);
 
-                    GameObject GenBubbleBlast=Instantiate(BubbleParticle, hit.transform.position, Quaternion.identity, hit.transform);
+                    Instantiate(BubbleParticle, hit.transform.position, Quaternion.identity, hit.transform);
 
                     Destroy(hit.transform.gameObject,1.2f);
 

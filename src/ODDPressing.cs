@@ -35,7 +35,7 @@ public class ODDPressing : MonoBehaviour
     public void SelectionSlime(int select)
     {
         GameManager.Instance.ItemColorSelect = select;
-        GameObject.Find("MBMix1").transform.DOLocalMove(new Vector3(0, 0, 0), 1);
+        GameObject.Find("MBMix1").transform.DOLocalMove(Vector3.zero, 1);
         GameObject.Find("MBMix1").GetComponent<SpriteRenderer>().sprite = Frist[GameManager.Instance.ItemColorSelect - 1];
         GameObject.Find("NextBtn").transform.DOLocalMove(new Vector2(-1,-3), 1);
     }
@@ -48,7 +48,7 @@ public class ODDPressing : MonoBehaviour
     /// </summary>
     void ActiveHandCall()
     {
-        GameObject.Find("Hand").transform.DOLocalMove(new Vector3(0, 0, 0), 1).OnComplete(ChangeLayer);
+        GameObject.Find("Hand").transform.DOLocalMove(Vector3.zero, 1).OnComplete(ChangeLayer);
         GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().sprite = Frist[GameManager.Instance.ItemColorSelect - 1];
         GameObject.Find("NextBtn").transform.DOLocalMove(new Vector2(11, -3), 1);
         PanelBtn.SetActive(false);
@@ -167,7 +167,7 @@ public class ODDPressing : MonoBehaviour
         GameObject.Find("RestBtn").transform.DOLocalMove(new Vector3(0, -13, 0), 0.1f);
         GameObject.Find("MBMix1").GetComponent<SpriteRenderer>().sprite = Frist[GameManager.Instance.ItemColorSelect - 1];
         GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().sprite = Frist[GameManager.Instance.ItemColorSelect - 1];
-        GameObject.Find("Hand").transform.DOLocalMove(new Vector3(0, 0, 0), 1).OnComplete(ChangeLayer);
+        GameObject.Find("Hand").transform.DOLocalMove(Vector3.zero, 1).OnComplete(ChangeLayer);
         GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().sortingOrder = 19;
         GameObject.Find("MBMix2").GetComponent<SpriteRenderer>().enabled = true;
        numPress = 0;
@@ -218,7 +218,7 @@ public class ODDPressing : MonoBehaviour
     {
  
         // Reloading the active scene rebuilds this component, which resets numPress and barOnOff.
-        UnityEngine.SceneManagement.SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
      /// <summary>
@@ -227,10 +227,7 @@ public class ODDPressing : MonoBehaviour
      /// </summary>
      public void PanelBarInOut()
      {
-         bool BoolCondition = true;
-         bool checkState = barOnOff;
-      
-         switch (checkState)
+         switch (barOnOff)
          {
              case false:
                  PanelBtn.GetComponent<Image>().sprite = PaneBarBtnImage[0];
@@ -239,7 +236,7 @@ public class ODDPressing : MonoBehaviour
                  GameObject.Find("Bar").GetComponent<DOTweenAnimation>().DOPlayById("Bar2");
                  barOnOff = true;
                  break;
-             case var value when (value == BoolCondition):
+             case true:
                  PanelBtn.GetComponent<Image>().sprite = PaneBarBtnImage[1];
                  GameObject.Find("Bar").GetComponent<DOTweenAnimation>().DOPlayById("Bar1");
                  barOnOff = false;
