@@ -78,9 +78,7 @@ public class ODD2Screen6 : MonoBehaviour
     public void GrassCuttingComplete()
     {
         GameObject.Find("Grass").GetComponent<SpriteRenderer>().enabled = false;
-        ShortcutExtensions.DOLocalMove(
-            GameObject.Find("Car").transform
-            , new Vector2(0, 12), 2f);
+        GameObject.Find("Car").transform.DOLocalMove(new Vector2(0, 12), 2f);
         isCarDriving = false;
         // Bugs are named Bug1 to Bug6; this count must match the six kills BugsKill waits for.
         for (int i = 1; i <= 6; i++)
@@ -97,7 +95,7 @@ public class ODD2Screen6 : MonoBehaviour
             genInstance = Instantiate(CoinPreFab, Vector2.zero, Quaternion.identity, GameObject.Find("CoinSet").transform);
             genInstance.transform.localScale = new Vector2(0.5f, 0.5f);
 
-            ShortcutExtensions.DOLocalJump(genInstance.transform, new Vector3(Random.Range(-3f, 3f), Random.Range(-2f, -1f)), 2, 1, 0.8f).SetEase(Ease.OutBounce);
+            genInstance.transform.DOLocalJump(new Vector3(Random.Range(-3f, 3f), Random.Range(-2f, -1f)), 2, 1, 0.8f).SetEase(Ease.OutBounce);
 
 
         }
@@ -152,8 +150,8 @@ public class ODD2Screen6 : MonoBehaviour
         if (clickcount == 6)
         {
             Blast();
-            ShortcutExtensions.DOLocalMoveY(GameObject.Find("Back").transform, -1, 1).SetEase(Ease.Linear);
-            ShortcutExtensions.DOLocalMoveY(GameObject.Find("Replay").transform, -1, 1).SetEase(Ease.Linear);
+            GameObject.Find("Back").transform.DOLocalMoveY(-1, 1).SetEase(Ease.Linear);
+            GameObject.Find("Replay").transform.DOLocalMoveY(-1, 1).SetEase(Ease.Linear);
         }
 
         GameObject.Find("BugHit").GetComponent<AudioSource>().Play();

@@ -87,7 +87,7 @@ public class ODD2Screen7 : MonoBehaviour
 
                 for(int i=0;i< ClayBallIns.Count; i++)
                 {
-                    ClayBallIns[i].gameObject.GetComponent<BoxCollider>().enabled = true;
+                    ClayBallIns[i].GetComponent<BoxCollider>().enabled = true;
                 }
             }
         }
@@ -175,8 +175,8 @@ public class ODD2Screen7 : MonoBehaviour
             Debug.Log("Finally  Complete Every thing..  Good.");
 
             Blast();
-            ShortcutExtensions.DOLocalMoveY(GameObject.Find("Back").transform, -1, 1).SetEase(Ease.Linear);
-            ShortcutExtensions.DOLocalMoveY(GameObject.Find("Replay").transform, -1, 1).SetEase(Ease.Linear);
+            GameObject.Find("Back").transform.DOLocalMoveY(-1, 1).SetEase(Ease.Linear);
+            GameObject.Find("Replay").transform.DOLocalMoveY(-1, 1).SetEase(Ease.Linear);
 
         }
 
@@ -228,7 +228,7 @@ public class ODD2Screen7 : MonoBehaviour
             genInstance = Instantiate(CoinPreFab, Vector2.zero, Quaternion.identity, GameObject.Find("CoinSet").transform);
             genInstance.transform.localScale = new Vector2(0.5f, 0.5f);
 
-            ShortcutExtensions.DOLocalJump(genInstance.transform, new Vector3(Random.Range(-3f, 3f), Random.Range(-2f, -1f)), 2, 1, 0.8f).SetEase(Ease.OutBounce);
+            genInstance.transform.DOLocalJump(new Vector3(Random.Range(-3f, 3f), Random.Range(-2f, -1f)), 2, 1, 0.8f).SetEase(Ease.OutBounce);
 
 
         }

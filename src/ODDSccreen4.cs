@@ -18,7 +18,7 @@ public class ODDSccreen4 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject.Find("CuttingFrame").transform.DOLocalMove(new Vector2(-0.55f, 0f - 0.75f), 1);
+        GameObject.Find("CuttingFrame").transform.DOLocalMove(new Vector2(-0.55f, -0.75f), 1);
     }
 
     // Update is called once per frame
@@ -46,8 +46,8 @@ public class ODDSccreen4 : MonoBehaviour
 
         // The frame leaves after one second and the knife enters after two, so they do not overlap
         // on screen.
-        GameObject.Find("CuttingFrame").transform.DOLocalMove(new Vector2(10.55f, 0f - 0.75f), 1).SetDelay(1);
-        GameObject.Find("Knife").transform.DOLocalMove(new Vector2(0f, 0f - 3.15f), 1).SetDelay(2);
+        GameObject.Find("CuttingFrame").transform.DOLocalMove(new Vector2(10.55f, -0.75f), 1).SetDelay(1);
+        GameObject.Find("Knife").transform.DOLocalMove(new Vector2(0f, -3.15f), 1).SetDelay(2);
 
     }
 
@@ -75,8 +75,8 @@ public class ODDSccreen4 : MonoBehaviour
     public void coinBlastBtnCall()
     {
         Blast();
-        ShortcutExtensions.DOLocalMoveY(GameObject.Find("Back").transform, -1, 1).SetEase(Ease.Linear);
-        ShortcutExtensions.DOLocalMoveY(GameObject.Find("Replay").transform, -1, 1).SetEase(Ease.Linear);
+        GameObject.Find("Back").transform.DOLocalMoveY(-1, 1).SetEase(Ease.Linear);
+        GameObject.Find("Replay").transform.DOLocalMoveY(-1, 1).SetEase(Ease.Linear);
     }
 
 
@@ -87,7 +87,7 @@ public class ODDSccreen4 : MonoBehaviour
             genInstance = Instantiate(CoinPreFab, Vector2.zero, Quaternion.identity, GameObject.Find("CoinSet").transform);
             genInstance.transform.localScale = new Vector2(0.5f, 0.5f);
 
-            ShortcutExtensions.DOLocalJump(genInstance.transform, new Vector3(Random.Range(-3f, 3f), Random.Range(-2f, -1f)), 2, 1, 0.8f).SetEase(Ease.OutBounce);
+            genInstance.transform.DOLocalJump(new Vector3(Random.Range(-3f, 3f), Random.Range(-2f, -1f)), 2, 1, 0.8f).SetEase(Ease.OutBounce);
 
 
         }

@@ -33,13 +33,13 @@ public class SoapTrigerGround : MonoBehaviour
         {
             Debug.Log("Soap Cutted.");
 
-            GameObject.Find("Knife").transform.DOLocalMove(new Vector2(10, 0f - 3.15f), 1).SetDelay(1);
-            GameObject.Find("CuttingFrame").transform.DOLocalMove(new Vector2(-0.55f, 0f - 0.75f), 1).SetDelay(2);
+            GameObject.Find("Knife").transform.DOLocalMove(new Vector2(10, -3.15f), 1).SetDelay(1);
+            GameObject.Find("CuttingFrame").transform.DOLocalMove(new Vector2(-0.55f, -0.75f), 1).SetDelay(2);
             GameObject.Find("CuttingFrame").GetComponent<tk2dButton>().enabled = true;
         }
         else if(count>=420)
         {
-            GameObject.Find("Knife").transform.DOLocalMove(new Vector2(10, 0f - 3.15f), 1).SetDelay(1);
+            GameObject.Find("Knife").transform.DOLocalMove(new Vector2(10, -3.15f), 1).SetDelay(1);
 
             // Pieces beyond 420 keep arriving, so the flag lets the reward run only once.
             if (!isgo)

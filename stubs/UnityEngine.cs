@@ -90,7 +90,6 @@ namespace UnityEngine
         internal bool isPrefab;
 
         public Transform transform;
-        public GameObject gameObject => this;
         public string tag = "Untagged";
         public bool activeSelf = true;
 
